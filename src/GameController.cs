@@ -144,6 +144,7 @@ public class GameController : MonoBehaviour {
 			
 		gameCompleteScreen.SetActive (true);
 
+		starCountText.text = updateStar (DamageManager.damageScore).ToString ();
 		DamageManager.damageScore = 0.0f;
 
 		AdsHandler.Instance.showGameCompleteAd ();
@@ -200,7 +201,7 @@ public class GameController : MonoBehaviour {
 		coinsText.text = totalCoins.ToString ();
 		// Invoke runs on scaled time. If the time scale is still 0.01, the 10 seconds last 1000
 		// real seconds.
-		Invoke ("GameComplete",10f);
+		Invoke ("LevelCompleted",10f);
 	}
 
 	public void continuePlaying()

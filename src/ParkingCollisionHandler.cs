@@ -6,7 +6,7 @@ public class ParkingCollisionHandler : MonoBehaviour {
 	public Text collisionText;
 
 	int collisionCount;
-	int totalNumberOfCollisions;
+	public int totalNumberOfCollisions;
 
 	bool flag = true;
 

@@ -143,6 +143,7 @@ public static class Scenes
         thrower.Target = make("ThrowTarget", level).transform;
         thrower.Target.position = new Vector3(10f, 0f, 0f);
         thrower.Projectile = make("Projectile", level).transform;
+        thrower.Projectile.position = new Vector3(0f, 2f, 0f);
 
         GameObject bridge = add<JointsManager>("Bridge", level).gameObject;
         bridge.AddComponent<HingeJoint>();

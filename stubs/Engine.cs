@@ -54,13 +54,8 @@ namespace UnityEngine
         static void switchTo(string scene)
         {
             foreach (GameObject g in objects.ToArray())
-            {
-                Transform root = g.transform;
-                while (root.parent)
-                    root = root.parent;
-                if (!root.gameObject.kept)
+                if (!g.transform.root.gameObject.kept)
                     g.destroy();
-            }
             scenes[scene]();
         }
 

@@ -31,9 +31,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj)
         {
             Transform t = obj is GameObject go ? go.transform : ((Component)obj).transform;
-            while (t.parent)
-                t = t.parent;
-            t.gameObject.kept = true;
+            t.root.gameObject.kept = true;
         }
 
         static bool alive(Object o) => (object)o != null && !o.destroyed;
@@ -221,6 +219,7 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value.x, value.y, value.z);
         }
 
+        public Transform root => parent ? parent.root : this;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 

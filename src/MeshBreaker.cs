@@ -14,8 +14,8 @@ public class MeshBreaker : MonoBehaviour {
 
 	public IEnumerator SplitMesh (bool destroy) {
 
-	    if(GetComponent<MeshFilter>() == null || GetComponent<SkinnedMeshRenderer>()==null)
-            yield return null;
+	    if(GetComponent<MeshFilter>() == null && GetComponent<SkinnedMeshRenderer>()==null)
+            yield break;
 
 
 		if (GetComponent<Collider> ())

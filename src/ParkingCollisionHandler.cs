@@ -36,9 +36,9 @@ public class ParkingCollisionHandler : MonoBehaviour {
 
 			collisionCount++;
 
-			// Reaching the limit schedules failure after levelFailedTime. The text stops changing
-			// past the limit.
-			if (collisionCount >= totalNumberOfCollisions) {
+			// Reaching the limit schedules failure after levelFailedTime; with no limit hits never
+			// fail the level. The text stops changing past the limit.
+			if (totalNumberOfCollisions > 0 && collisionCount >= totalNumberOfCollisions) {
 				Invoke ("levelFailed", levelFailedTime);
 			}
 

@@ -15,11 +15,12 @@ public class RoadCrawlerReaction : MonoBehaviour {
 
 
 
-			// Any colliding object is pushed. It must have a Rigidbody. Acceleration mode ignores
-			// mass, giving (300,300,300) at 30.
+			// Any colliding object with a Rigidbody is pushed. Acceleration mode ignores mass,
+			// giving (300,300,300) at 30.
 			GameObject  player = other.gameObject;
 			Rigidbody playerRB = player.GetComponent<Rigidbody> ();
-			playerRB.AddForce (new Vector3 (10f, 10f, 10f) * hitPower,ForceMode.Acceleration);
+			if (playerRB)
+				playerRB.AddForce (new Vector3 (10f, 10f, 10f) * hitPower,ForceMode.Acceleration);
 
 	}
 }

@@ -67,6 +67,8 @@ public class ThrowSimulation : MonoBehaviour {
 		if (!status) {
 			status = true;
 			Debug.Log ("On Trigger Enter");
+			// A throw still in flight stops, so only one moves the projectile.
+			StopAllCoroutines ();
 			StartCoroutine (SimulateProjectile ());
 		}
 	}

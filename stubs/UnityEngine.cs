@@ -175,12 +175,19 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.schedule(this, time, () => { call(methodName); InvokeRepeating(methodName, repeatRate, repeatRate); });
 
+        int coroutineRound;
+
         /// <summary>Runs the routine to its first yield now, and each later part when its wait is over.</summary>
-        public void StartCoroutine(IEnumerator routine)
+        public void StartCoroutine(IEnumerator routine) => resume(routine, coroutineRound);
+
+        void resume(IEnumerator routine, int round)
         {
-            if (routine.MoveNext())
-                Engine.schedule(this, (routine.Current as WaitForSeconds)?.seconds ?? 0f, () => StartCoroutine(routine));
+            if (round == coroutineRound && routine.MoveNext())
+                Engine.schedule(this, (routine.Current as WaitForSeconds)?.seconds ?? 0f, () => resume(routine, round));
         }
+
+        /// <summary>No coroutine this script started resumes again.</summary>
+        public void StopAllCoroutines() => coroutineRound++;
     }
 
     public class WaitForSeconds

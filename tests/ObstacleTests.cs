@@ -91,8 +91,12 @@ public class ObstacleTests : SceneTest
         Assert.True(shown("FailScreen"));
 
         PlayerPrefs.SetInt("SelectedVehicle", 1);
+        Time.timeScale = 1f;
         open("GamePlay");
         Assert.False(shown("HitsPanel1"));
+        run("hit Vehicle1 Hurdle");
+        Engine.Play(3.2f);
+        Assert.False(shown("FailScreen"));
     }
 
     [Fact]

@@ -7,11 +7,6 @@ using System.Collections;
 /// </summary>
 public class MeshBreaker : MonoBehaviour {
 
-    public MeshBreaker()
-    {
-
-    }
-
 	public IEnumerator SplitMesh (bool destroy) {
 
 	    if(GetComponent<MeshFilter>() == null && GetComponent<SkinnedMeshRenderer>()==null)

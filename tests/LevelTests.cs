@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 to 19: a level's start, countdown, completion, failure, damage, stars and buttons.</summary>
+/// <summary>A level's start, countdown, completion, failure, damage, stars and buttons.</summary>
 public class LevelTests : SceneTest
 {
     GameController game => GameController.Instance;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 8 and 29: the main menu, the loading screen, level and vehicle selection, ads.</summary>
+/// <summary>The main menu, the loading screen, level and vehicle selection, ads.</summary>
 public class MenuTests : SceneTest
 {
     [Fact]

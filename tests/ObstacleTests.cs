@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 20 to 28: the obstacles and props of level 0.</summary>
+/// <summary>The obstacles and props of level 0.</summary>
 public class ObstacleTests : SceneTest
 {
     public ObstacleTests()
